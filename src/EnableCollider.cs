@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Contains no behaviour; adding it to an object changes nothing.
+/// </summary>
+public class EnableCollider : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+   
+}
