@@ -592,7 +592,7 @@ public class GameplayScreensHandler : MonoBehaviour
             ArrowTask.SetActive(true);
             ArrowTask.transform.position = Levels[PlayerPrefs.GetInt("SelectedLevel")].transform.Find("ExitRip").position + offset;
         }
-        if(PlayerPrefs.GetInt("Rolling") == 1)
+        if(PlayerPrefs.GetInt("RollerTask") == 1)
         {
             ArrowTask.SetActive(true);
             ArrowTask.transform.position = Levels[PlayerPrefs.GetInt("SelectedLevel")].transform.Find("Exit").position + offset;
