@@ -329,8 +329,8 @@ public static class Program
         driver.ExitButton = Button("ExitButton", screens.ExitCharacter, null, false);
         screens.MovingVehicleButton = Button("MovingVehicleButton", screens.MoveCarControlActive, rcc.transform, false);
         screens.ExcavationButton = driver.ExcavationControl = Button("ExcavationButton", screens.ExcavatorControl, rcc.transform, false);
-        screens.TruckButton = Button("TruckButton", screens.DumpTruckControl, rcc.transform);
-        screens.LevelRiprringButton = Button("LevelRiprringButton", screens.LevelRipperControl, rcc.transform);
+        screens.TruckButton = driver.TruckControl = Button("TruckButton", screens.DumpTruckControl, rcc.transform, false);
+        screens.LevelRiprringButton = driver.LevelingControl = Button("LevelRiprringButton", screens.LevelRipperControl, rcc.transform, false);
         screens.ExcavatorControl1 = Obj("ExcavatorControl1", rcc.transform, active: false);
         screens.ExcavatorControl2 = Obj("ExcavatorControl2", rcc.transform, active: false);
         screens.TruckControl = Obj("TruckControl", rcc.transform, active: false);

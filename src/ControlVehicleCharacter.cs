@@ -110,6 +110,7 @@ public class ControlVehicleCharacter : MonoBehaviour
             RCCCanvas.SetActive(true);
             TempVehicle.transform.parent.GetComponent<RCC_CarControllerV3>().enabled = true;
 
+            TruckControl.SetActive(true);
         }
 
         if (TempVehicle.transform.parent.name == "LevelerRipper")
@@ -120,6 +121,8 @@ public class ControlVehicleCharacter : MonoBehaviour
             JoystickCharacter.SetActive(false);
             RCCCanvas.SetActive(true);
             TempVehicle.transform.parent.GetComponent<RCC_CarControllerV3>().enabled = true;
+
+            LevelingControl.SetActive(true);
             if (MainArrowObject.activeInHierarchy && (PlayerPrefs.GetInt("RippingTask") == 1 || PlayerPrefs.GetInt("LevelingTask") == 1))
             {
                 MainArrowObject.SetActive(false);

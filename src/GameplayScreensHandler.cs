@@ -56,7 +56,7 @@ public class GameplayScreensHandler : MonoBehaviour
     public Text TaskText;
     /// <summary>
     /// These static flags are set from outside this class and survive scene reloads, because
-    /// statics are not reset when a scene loads.
+    /// statics are not reset when a scene loads; Start clears the End flags for each level.
     /// </summary>
     public static bool Pick = false;
     public static bool Drop = false;
@@ -82,8 +82,8 @@ public class GameplayScreensHandler : MonoBehaviour
 
     int countMarkers = 0;
     /// <summary>
-    /// The excavation task finishes when this reaches exactly 4; being static, it keeps its value
-    /// across a restart unless reset elsewhere.
+    /// The excavation task finishes when this reaches exactly 4; being static, it survives a
+    /// scene reload, so Start resets it for each level.
     /// </summary>
     public static int DigCount = 0;
 
@@ -137,6 +137,8 @@ public class GameplayScreensHandler : MonoBehaviour
         PlayerPrefs.SetInt("LevelingTask", 0);
         PlayerPrefs.SetInt("RippingTask", 0);
         PlayerPrefs.SetInt("RollerTask", 0);
+        DigCount = 0;
+        LevelingEnd = RippingEnd = RollingEnd = false;
 
 
         TaskImage.SetActive(true);                                                                                  //Enable this text at the start of the game to perform 1st task.
@@ -312,6 +314,8 @@ public class GameplayScreensHandler : MonoBehaviour
             Character.transform.position = ControlVehicleCharacter.CurrentVehicle.Find("Exit").position;
             Character.SetActive(true);
             ControlVehicleCharacter.CurrentVehicle.GetComponent<RCC_CarControllerV3>().enabled = false;
+            TruckButton.SetActive(false);
+            TruckControl.SetActive(false);
         }
 
         // Find sees only active objects, so the exit button must be active at this point or this

@@ -58,4 +58,11 @@ public class GoogleAdMobTest : MonoBehaviour
     void Update()
     {
     }
+
+    // The native banner and interstitial outlive the scene unless they are destroyed with it.
+    void OnDestroy()
+    {
+        bannerView.Destroy();
+        interstitial.Destroy();
+    }
 }

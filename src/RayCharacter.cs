@@ -45,12 +45,12 @@ public class RayCharacter : MonoBehaviour
             if (currentMarker != null)
             {
                 // A spot with exactly one child counts as free; more than one means it is taken.
-                // Any other hit leaves the drop button unchanged.
+                // Any other hit hides the drop button.
                 if (hit.collider.tag == "PlaceMarker" && hit.collider.transform.childCount == 1)
                 {
                     DropButton.SetActive(true);
                 }
-                else if (hit.collider.transform.childCount > 1)
+                else
                 {
                     DropButton.SetActive(false);
                 }
@@ -62,8 +62,9 @@ public class RayCharacter : MonoBehaviour
             PickButton.SetActive(false);
             DropButton.SetActive(false);
         }
-        // Pick and Drop are static flags set from the UI and cleared here after one use.
-        if(GameplayScreensHandler.Pick)
+        // Pick and Drop are static flags set from the UI and cleared here on the next step; each
+        // acts only while this step's ray still shows its button.
+        if(GameplayScreensHandler.Pick && PickButton.activeSelf)
         {
             currentMarker = hit.collider.gameObject;
             // The carried marker's collider becomes a trigger so it stops colliding physically. It
@@ -71,19 +72,18 @@ public class RayCharacter : MonoBehaviour
             currentMarker.GetComponent<CapsuleCollider>().isTrigger = true;
             hit.collider.transform.position = Hand.transform.position;
             hit.collider.transform.parent = Hand.transform;
-            GameplayScreensHandler.Pick = false;
             PickButton.SetActive(false);
         }
 
-        if (GameplayScreensHandler.Drop && currentMarker!=null)
+        if (GameplayScreensHandler.Drop && currentMarker!=null && DropButton.activeSelf)
         {
             currentMarker.transform.position = hit.collider.gameObject.transform.position;
             // Parenting to the spot raises its child count, which blocks a second drop there.
             currentMarker.transform.parent = hit.collider.transform;
             currentMarker.GetComponent<CapsuleCollider>().isTrigger = false;
-            GameplayScreensHandler.Drop = false;
             currentMarker = null;
             DropButton.SetActive(false);
         }
+        GameplayScreensHandler.Pick = GameplayScreensHandler.Drop = false;
     }
 }

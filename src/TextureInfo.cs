@@ -19,7 +19,7 @@ public class TextureInfo
             for (int x = 0; x < Texture.width; x++)
             {
                 // Alpha (0–1) is scaled by a fixed 0.03, so a fully opaque pixel gives 0.03.
-                tempgradMap[y, x] = pixels[x * (Texture.width) + y].a * 0.03f;
+                tempgradMap[x, y] = pixels[y * (Texture.width) + x].a * 0.03f;
             }
         }
 
@@ -41,7 +41,7 @@ public class TextureInfo
         {
             for (int x = 0; x < Texture.width; x++)
             {
-                tempgradMap[y, x] = pixels[x * (Texture.width) + y].a * _fAlphaIntensity;
+                tempgradMap[x, y] = pixels[y * (Texture.width) + x].a * _fAlphaIntensity;
             }
         }
 

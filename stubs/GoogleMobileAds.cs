@@ -1,5 +1,5 @@
 // Stand-in for the mobile ads plugin (GoogleMobileAds.Api), with no network: LoadAd makes the ad
-// loaded, and Show prints which ad it shows, or that none is loaded.
+// loaded, Destroy unloads it, and Show prints which ad it shows, or that none is loaded.
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -34,6 +34,7 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request) => loaded = true;
         public bool IsLoaded() => loaded;
+        public void Destroy() => loaded = false;
         public void Show() => Debug.Log(loaded ? "Ad shown: " + kind + " " + adUnitId : "Ad not shown: no " + kind + " is loaded");
     }
 

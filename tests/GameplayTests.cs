@@ -54,6 +54,25 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
+    public void APressActsOnlyWhileThisStepsRayStillShowsItsButton()
+    {
+        ToGameplay();
+        GameplayScreensHandler.Instance.PickMarker();
+        Assert.DoesNotContain("Exception", Play("wait 0.1"));
+
+        Play("move Character 4 1 -7 0", "click PickButton", "move Character 10 1 -7", "move Character 6 1 -7");
+        Assert.DoesNotContain("DropButton", Show());
+        GameplayScreensHandler.Instance.DropMarker();
+        Play("wait 0.1");
+        Assert.Equal(0, GameObject.Find("Marker2").transform.childCount);
+
+        Play("move Character 0 1 -8");
+        GameplayScreensHandler.Instance.DropMarker();
+        Assert.DoesNotContain("Exception", Play("wait 0.1", "move Character 10 1 -7"));
+        Assert.Contains("button DropButton", Show());
+    }
+
+    [Fact]
     public void BoardingAVehicleHandsItTheCameraAndExitingLeavesAtItsExitPoint()
     {
         ToGameplay();
@@ -91,6 +110,7 @@ public class GameplayTests : GameTest
 
         Play("click ExitButton");
         Board(3);
+        Assert.DoesNotContain("TruckButton", Show());
         Play("click LevelRiprringButton");
         Assert.Contains("LevelRipControl active", Show("LevelRipControl"));
         Play("click MovingVehicleButton");
@@ -193,7 +213,11 @@ public class GameplayTests : GameTest
         Assert.Contains("AdInitializer: game complete ad", Play("click GiftButton"));
         Assert.Contains("text GameCompleteScreenText: Level complete", Show());
         Assert.Equal(2, PlayerPrefs.GetInt("UnlockedLevelsCount"));
+        GameplayScreensHandler.DigCount = 4;
+        GameplayScreensHandler.LevelingEnd = GameplayScreensHandler.RippingEnd = GameplayScreensHandler.RollingEnd = true;
         Play("click NextButton", "wait 0.1");
+        Assert.Equal(0, GameplayScreensHandler.DigCount);
+        Assert.False(GameplayScreensHandler.LevelingEnd || GameplayScreensHandler.RippingEnd || GameplayScreensHandler.RollingEnd);
         Assert.Equal(1, PlayerPrefs.GetInt("SelectedLevel"));
         Assert.Equal(1f, Time.timeScale);
         Assert.Contains("Level2 active", Show("Level2"));
