@@ -71,12 +71,12 @@ public class ControlVehicleCharacter : MonoBehaviour
 
         if (TempVehicle.transform.parent.name == "Excavator")
         {
-            CurrentVehicle = TempVehicle.gameObject.transform.parent;
+            CurrentVehicle = TempVehicle.transform.parent;
             MainCam.GetComponent<RCC_Camera>().playerCar = Machines[0].transform;
 
             JoystickCharacter.SetActive(false);
             RCCCanvas.SetActive(true);
-            TempVehicle.gameObject.transform.parent.GetComponent<RCC_CarControllerV3>().enabled = true;
+            TempVehicle.transform.parent.GetComponent<RCC_CarControllerV3>().enabled = true;
 
             ExcavationControl.SetActive(true);
             // The main arrow hands over to the task arrow only when this machine's task flag is 1.
@@ -86,7 +86,7 @@ public class ControlVehicleCharacter : MonoBehaviour
                  GameObject.Find("GamePlaySceneHandler").GetComponent<GameplayScreensHandler>().TaskArrowEnable();
             }
         }
-        if (TempVehicle.gameObject.transform.parent.name == "RoadRoller")
+        if (TempVehicle.transform.parent.name == "RoadRoller")
         {
             CurrentVehicle = TempVehicle.transform.parent;
             MainCam.GetComponent<RCC_Camera>().playerCar = Machines[1].transform;

@@ -17,7 +17,7 @@ public class MainMenuBackHandler : MonoBehaviour
         Debug.Log("Instantiating Exit Dialogue");
         // Back press toggles: the first press opens the dialog, a second press while it exists
         // closes it.
-        ExitDialogueInstance = Instantiate(ExitDialogue) as GameObject;
+        ExitDialogueInstance = Instantiate(ExitDialogue);
     }
     void Update()
     {
