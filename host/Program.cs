@@ -50,29 +50,29 @@ public static class Program
     public static bool Command(string line)
     {
         Console.WriteLine("> " + line);
-        string[] a = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         try
         {
-            switch (a.FirstOrDefault())
+            switch (words.FirstOrDefault())
             {
                 case null: return true;
                 case "quit": return false;
                 case "wait":
-                    for (int i = 0; i < Math.Round(Number(a[1]) / 0.02f); i++) Engine.Frame();
+                    for (int i = 0; i < Math.Round(Number(words[1]) / 0.02f); i++) Engine.Frame();
                     return true;
                 case "show":
-                    if (a.Length > 1) Describe(Named(a[1], true));
+                    if (words.Length > 1) Describe(Named(words[1], true));
                     else ShowScreen();
                     return true;
-                case "key": Engine.Press(Enum.Parse<KeyCode>(a[1])); break;
-                case "click": Click(Named(a[1], false)); break;
-                case "move": Move(Named(a[1], false), a); break;
+                case "key": Engine.Press(Enum.Parse<KeyCode>(words[1])); break;
+                case "click": Click(Named(words[1], false)); break;
+                case "move": Move(Named(words[1], false), words); break;
                 case "joy":
                     var joystick = Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<CNJoystick>()).FirstOrDefault(j => j != null);
                     if (joystick == null) throw new ArgumentException("no active joystick");
-                    joystick.SetAxis(a[1], Number(a[2]));
+                    joystick.SetAxis(words[1], Number(words[2]));
                     break;
-                default: throw new ArgumentException("unknown command " + a[0]);
+                default: throw new ArgumentException("unknown command " + words[0]);
             }
             Engine.Frame();
         }
@@ -96,12 +96,12 @@ public static class Program
         else Console.WriteLine(go.name + " is not interactable");
     }
 
-    static void Move(GameObject go, string[] a)
+    static void Move(GameObject go, string[] words)
     {
         var car = go.GetComponent<RCC_CarControllerV3>();
         if (car != null && !car.enabled) throw new ArgumentException(go.name + " is not being driven: its controller is off");
-        go.transform.position = new Vector3(Number(a[2]), Number(a[3]), Number(a[4]));
-        if (a.Length > 5) go.transform.rotation = Quaternion.Euler(0, Number(a[5]), 0);
+        go.transform.position = new Vector3(Number(words[2]), Number(words[3]), Number(words[4]));
+        if (words.Length > 5) go.transform.rotation = Quaternion.Euler(0, Number(words[5]), 0);
     }
 
     static void ShowScreen()

@@ -25,7 +25,7 @@ public class ControlVehicleCharacter : MonoBehaviour
     public GameObject MainArrowObject;
 
     private GameObject GamePlayObj;
-    private GameObject TempVehicle;
+    private GameObject VehicleEntrance;
     /// <summary>
     /// On re-enable after leaving a vehicle, the camera goes back to following the character and
     /// the on-foot joystick returns.
@@ -48,7 +48,7 @@ public class ControlVehicleCharacter : MonoBehaviour
     {
         if (other.gameObject.tag == "Entrance")
         {
-            TempVehicle = other.gameObject;
+            VehicleEntrance = other.gameObject;
             VehicleEntranceButton.SetActive(true);
         }
     }
@@ -56,7 +56,7 @@ public class ControlVehicleCharacter : MonoBehaviour
     {
         if (other.gameObject.tag == "Entrance")
         {
-            TempVehicle = null;
+            VehicleEntrance = null;
             VehicleEntranceButton.SetActive(false);
         }
     }
@@ -69,14 +69,14 @@ public class ControlVehicleCharacter : MonoBehaviour
         ExitButton.SetActive(true);
         VehicleEntranceButton.SetActive(false);
 
-        if (TempVehicle.transform.parent.name == "Excavator")
+        if (VehicleEntrance.transform.parent.name == "Excavator")
         {
-            CurrentVehicle = TempVehicle.transform.parent;
+            CurrentVehicle = VehicleEntrance.transform.parent;
             MainCam.GetComponent<RCC_Camera>().playerCar = Machines[0].transform;
 
             JoystickCharacter.SetActive(false);
             RCCCanvas.SetActive(true);
-            TempVehicle.transform.parent.GetComponent<RCC_CarControllerV3>().enabled = true;
+            VehicleEntrance.transform.parent.GetComponent<RCC_CarControllerV3>().enabled = true;
 
             ExcavationControl.SetActive(true);
             // The main arrow hands over to the task arrow only when this machine's task flag is 1.
@@ -86,14 +86,14 @@ public class ControlVehicleCharacter : MonoBehaviour
                  GameObject.Find("GamePlaySceneHandler").GetComponent<GameplayScreensHandler>().TaskArrowEnable();
             }
         }
-        if (TempVehicle.transform.parent.name == "RoadRoller")
+        if (VehicleEntrance.transform.parent.name == "RoadRoller")
         {
-            CurrentVehicle = TempVehicle.transform.parent;
+            CurrentVehicle = VehicleEntrance.transform.parent;
             MainCam.GetComponent<RCC_Camera>().playerCar = Machines[1].transform;
 
             JoystickCharacter.SetActive(false);
             RCCCanvas.SetActive(true);
-            TempVehicle.transform.parent.GetComponent<RCC_CarControllerV3>().enabled = true;
+            VehicleEntrance.transform.parent.GetComponent<RCC_CarControllerV3>().enabled = true;
             if (MainArrowObject.activeInHierarchy && PlayerPrefs.GetInt("RollerTask") == 1)
             {
                 MainArrowObject.SetActive(false);
@@ -101,26 +101,26 @@ public class ControlVehicleCharacter : MonoBehaviour
             }
         }
 
-        if (TempVehicle.transform.parent.name == "Truck")
+        if (VehicleEntrance.transform.parent.name == "Truck")
         {
-            CurrentVehicle = TempVehicle.transform.parent;
+            CurrentVehicle = VehicleEntrance.transform.parent;
             MainCam.GetComponent<RCC_Camera>().playerCar = Machines[2].transform;
 
             JoystickCharacter.SetActive(false);
             RCCCanvas.SetActive(true);
-            TempVehicle.transform.parent.GetComponent<RCC_CarControllerV3>().enabled = true;
+            VehicleEntrance.transform.parent.GetComponent<RCC_CarControllerV3>().enabled = true;
 
             TruckControl.SetActive(true);
         }
 
-        if (TempVehicle.transform.parent.name == "LevelerRipper")
+        if (VehicleEntrance.transform.parent.name == "LevelerRipper")
         {
-            CurrentVehicle = TempVehicle.transform.parent;
+            CurrentVehicle = VehicleEntrance.transform.parent;
             MainCam.GetComponent<RCC_Camera>().playerCar = Machines[3].transform;
 
             JoystickCharacter.SetActive(false);
             RCCCanvas.SetActive(true);
-            TempVehicle.transform.parent.GetComponent<RCC_CarControllerV3>().enabled = true;
+            VehicleEntrance.transform.parent.GetComponent<RCC_CarControllerV3>().enabled = true;
 
             LevelingControl.SetActive(true);
             if (MainArrowObject.activeInHierarchy && (PlayerPrefs.GetInt("RippingTask") == 1 || PlayerPrefs.GetInt("LevelingTask") == 1))

@@ -258,11 +258,11 @@ public class GameplayScreensHandler : MonoBehaviour
     public void NextLevelButtonPressed()
     {
         // On the last level the index stays the same, so Next replays that level.
-        int a = PlayerPrefs.GetInt("SelectedLevel");
-        int b = PlayerPrefs.GetInt("TotalLevels");
-        if (a < b-1)
+        int selectedLevel = PlayerPrefs.GetInt("SelectedLevel");
+        int totalLevels = PlayerPrefs.GetInt("TotalLevels");
+        if (selectedLevel < totalLevels-1)
         {
-            PlayerPrefs.SetInt("SelectedLevel", (a + 1));
+            PlayerPrefs.SetInt("SelectedLevel", (selectedLevel + 1));
         }
         RestartButtonPressed();
     }

@@ -15,9 +15,9 @@ public class LevelerRay : MonoBehaviour
         // Start snapshot, not just the area under the blade.
         RaycastHit hit;
 
-        Vector3 fwd = transform.TransformDirection(Vector3.down);
+        Vector3 down = transform.TransformDirection(Vector3.down);
         Debug.DrawRay(transform.position, transform.TransformDirection(Vector3.down), Color.yellow);
-        if (Physics.Raycast(transform.position, fwd, out hit, 6f))
+        if (Physics.Raycast(transform.position, down, out hit, 6f))
         {
 
                 if (hit.collider.tag == "Terrain")

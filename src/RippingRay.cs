@@ -17,9 +17,9 @@ public class RippingRay : MonoBehaviour
     void Update()
     {
         RaycastHit hit;
-        Vector3 fwd = transform.TransformDirection(Vector3.down);
+        Vector3 down = transform.TransformDirection(Vector3.down);
         Debug.DrawRay(transform.position, transform.TransformDirection(Vector3.down), Color.yellow);
-        if (Physics.Raycast(transform.position, fwd, out hit, 3f))
+        if (Physics.Raycast(transform.position, down, out hit, 3f))
         {
            
                if (hit.collider.tag == "Terrain")

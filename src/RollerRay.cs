@@ -10,9 +10,9 @@ public class RollerRay : MonoBehaviour
         // heights.
         RaycastHit hit;
 
-        Vector3 fwd = transform.TransformDirection(Vector3.down);
+        Vector3 down = transform.TransformDirection(Vector3.down);
         Debug.DrawRay(transform.position, transform.TransformDirection(Vector3.down), Color.yellow);
-        if (Physics.Raycast(transform.position, fwd, out hit, 4f))
+        if (Physics.Raycast(transform.position, down, out hit, 4f))
         {
             if (hit.collider.tag == "Terrain")
             {
